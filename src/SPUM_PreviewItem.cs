@@ -1,0 +1,8 @@
+/*
+ * An empty MonoBehaviour with no fields and no behaviour of its own.
+ */
+using UnityEngine;
+
+public class SPUM_PreviewItem : MonoBehaviour
+{
+}

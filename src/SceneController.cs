@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class SceneController : MonoBehaviour
+{
+    public string toWhichScene;
+    public void switchScene()
+    {
+        SceneManager.LoadSceneAsync(toWhichScene);
+        Debug.Log(toWhichScene);
+    }
+}
