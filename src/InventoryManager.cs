@@ -9,7 +9,7 @@ public class InventoryManager : MonoBehaviour
 {
     #region 变量
     DataService ds = new DataService("tempDatabase.db");
-    List<property> target = new List<property>();
+    static List<property> target = new List<property>();
     public Canvas ThisCanvas;
     //自定义的GUI皮肤
     public GUISkin guiSkin;

@@ -1,0 +1,55 @@
+using System.Linq;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+public class InventoryTests : GameTest
+{
+    public InventoryTests() => Host.Run("click Play");
+
+    static string ImageOf(string item) => JsonMapper.ToObject<property>(item).imagePath;
+
+    [Fact]
+    public void ShowsEveryItemInStoredOrderThenEmptyCells()
+    {
+        var stock = Stock();
+        for (int i = 0; i < 6; i++)
+        {
+            Assert.Equal(Width(i < stock.Count ? ImageOf(stock[i].Key) : Cell), SpriteOf("Item" + i).rect.width);
+            Assert.Equal(i < stock.Count ? stock[i].Value.ToString() : "", TextOf("Item" + i + "/Text"));
+        }
+    }
+
+    [Fact]
+    public void ACategoryButtonShowsOnlyItsItems()
+    {
+        Host.Run("click GunBtn");
+        var guns = Stock().Where(s => ImageOf(s.Key).Contains("Gun")).ToList();
+        Assert.Equal(4, guns.Count);
+        for (int i = 0; i < 4; i++)
+            Assert.Equal(Width(ImageOf(guns[i].Key)), SpriteOf("Item" + i).rect.width);
+        Assert.Equal(Width(Cell), SpriteOf("Item4").rect.width);
+        Assert.Equal("", TextOf("Item4/Text"));
+    }
+
+    [Fact]
+    public void TheTooltipDescribesTheItemUnderTheMouse()
+    {
+        Host.Run("click AccessoriyBtn");
+        Host.Run("hover Item0");
+        Assert.Contains("[Box] " + new property().ToString().Replace("\n", "; "), output.ToString());
+        output.GetStringBuilder().Clear();
+        Host.Run("hover propertyBtn");
+        Assert.DoesNotContain("[Box]", output.ToString());
+    }
+
+    [Fact]
+    public void ClickingAnItemOpensItsDetailDialog()
+    {
+        Host.Run("click GunBtn");
+        Host.Run("click Item1");
+        Assert.True(At("Canvas/ItemDialog").activeSelf);
+        Assert.Equal(new property().ToString(), TextOf("Canvas/ItemDialog/Text"));
+        Assert.Same(SpriteOf("Item1"), SpriteOf("Canvas/ItemDialog/ItemDetail"));
+    }
+}
