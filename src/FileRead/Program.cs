@@ -12,7 +12,7 @@ namespace FileRead
         {
             int leval = 0;
             string path = System.Console.ReadLine();
-            path.Replace('\\', '/');
+            path = path.Replace('\\', '/');
             listDirectory(path, leval);
         }
 
