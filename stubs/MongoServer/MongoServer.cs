@@ -63,14 +63,9 @@ public static class MongoServer
                         body.ReadInt32();
                         ReadCString(body);
                         body.ReadBytes(8);
-                        var reply = new MemoryStream();
-                        var writer = new BinaryWriter(reply);
-                        writer.Write(0);
-                        writer.Write(0L);
-                        writer.Write(0);
-                        writer.Write(1);
-                        writer.Write(Answer(ReadDocument(body)).ToBson());
-                        Send(client, requestId, OpReply, reply.ToArray());
+                        // responseFlags, cursorID and startingFrom are 0; numberReturned is 1.
+                        var replyHeader = new byte[16].Concat(BitConverter.GetBytes(1));
+                        Send(client, requestId, OpReply, replyHeader.Concat(Answer(ReadDocument(body)).ToBson()).ToArray());
                     }
                     else if (opCode == OpMsg)
                     {
