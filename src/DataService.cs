@@ -55,6 +55,11 @@ public class DataService
         _connection.InsertAll(items);
     }
 
+    public void Close()
+    {
+        _connection.Close();
+    }
+
     // 返回对象内容
     public IEnumerable<T> GetTable<T>() where T : new()
     {

@@ -1,6 +1,6 @@
 /*
  * On start, opens or copies tempDatabase.db and rebuilds the weapon, operator and inventory tables
- * in that order. It then reads back the first inventory row.
+ * in that order. It then reads back the first inventory row and closes its connection.
  */
 using System.Collections.Generic;
 using LitJson;
@@ -34,5 +34,6 @@ public class InitialDB : MonoBehaviour
             }
             break;
         }
+        dataService.Close();
     }
 }

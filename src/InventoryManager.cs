@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class InventoryManager : MonoBehaviour
 {
     #region 变量
-    DataService ds = new DataService("tempDatabase.db");
+    DataService ds;
     static List<property> target = new List<property>();
     public Canvas ThisCanvas;
     //自定义的GUI皮肤
@@ -20,6 +20,7 @@ public class InventoryManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        ds = new DataService("tempDatabase.db");
         if (gameObject.GetComponent<Canvas>() != null)
         {
             loadInventory("property");
@@ -40,7 +41,7 @@ public class InventoryManager : MonoBehaviour
         {
             //显示提示信息，这个非按钮，之前没有添加皮肤，这里添加皮肤，显示物品详细
             GameObject currentUI = RayCast.getCurrentUI(ThisCanvas);
-            if (currentUI != null && currentUI.name.Contains("Item") && !currentUI.name.Equals("ItemDetail") && currentUI.GetComponent<Image>().sprite != null)
+            if (currentUI != null && currentUI.name.Contains("Item") && !currentUI.name.Equals("ItemDetail") && currentUI.GetComponent<Image>().sprite != null && GetDetaile(currentUI) != null)
             {
                 var detail_m = GetDetaile(currentUI);
                 GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 100), detail_m);
@@ -59,7 +60,7 @@ public class InventoryManager : MonoBehaviour
         var detailPanel = GameObject.Find("Canvas").transform.Find("ItemDialog").gameObject;
 
         Debug.Log(detailPanel);
-        if (gameObject.GetComponent<Image>().sprite != null)
+        if (gameObject.GetComponent<Image>().sprite != null && GetDetaile(gameObject) != null)
         {
             detailPanel.GetComponentsInChildren<Text>(true)[0].text = GetDetaile(gameObject);
             detailPanel.GetComponentsInChildren<Image>(true)[1].sprite = gameObject.GetComponent<Image>().sprite;
@@ -67,11 +68,12 @@ public class InventoryManager : MonoBehaviour
         }
     }
 
-    //通过点击按钮的名字来获得对应的属性对象
+    //通过点击按钮的名字来获得对应的属性对象，空格子返回null
     string GetDetaile(GameObject Item)
     {
         int targetIndex = 0;
         Int32.TryParse(Regex.Replace(Item.name, "[^0-9]+", ""), out targetIndex);
+        if (targetIndex >= target.Count) return null;
         var display = target[targetIndex].ToString();
         return display;
     }
@@ -86,8 +88,8 @@ public class InventoryManager : MonoBehaviour
     public void loadInventory(string kindname)
     {
         target.Clear();
-        //首先清楚border里的所有物品
-        List<GameObject> border = new List<GameObject>(GameObject.FindGameObjectsWithTag("Item"));
+        //首先清楚border里的所有物品，格子按名字里的序号排列，与GetDetaile一致
+        List<GameObject> border = new List<GameObject>(GameObject.FindGameObjectsWithTag("Item").OrderBy(cell => Int32.Parse(Regex.Replace(cell.name, "[^0-9]+", ""))));
         foreach (GameObject target in border)
         {
             target.GetComponent<Image>().sprite = Imagepath2sprite.getSprite("Assets/Resources/Sprites/UI/Cell.png");

@@ -5,10 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 public class OperatorController : MonoBehaviour
 {
-    DataService ds = new DataService("tempDatabase.db");
+    DataService ds;
     // Start is called before the first frame update
     void Start()
     {
+        ds = new DataService("tempDatabase.db");
         //初始化显示干员
         var selecteOperatorPanel = GameObject.Find("OperatorSelect");
         if (gameObject.GetComponent<Canvas>() != null)
@@ -51,7 +52,7 @@ public class OperatorController : MonoBehaviour
                 images[2].sprite = Imagepath2sprite.getSprite(target.imagePath);
                 images[2].color = new Color(255f, 255f, 255f, 100f);
 
-                images[4].sprite = Imagepath2sprite.getSprite(JsonMapper.ToObject<Weapon>(target.equiptedWeapon).imagePath);
+                images[4].sprite = target.equiptedWeapon == null ? null : Imagepath2sprite.getSprite(JsonMapper.ToObject<Weapon>(target.equiptedWeapon).imagePath);
                 images[4].color = new Color(255f, 255f, 255f, 100f);
 
                 GameObject.Find("Attribute").GetComponentInChildren<Text>().text = target.ToString();

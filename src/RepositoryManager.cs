@@ -11,6 +11,7 @@ public class RepositoryManager : MonoBehaviour
         if (instance != null)
         {
             Destroy(this);
+            return;
         }
         instance = this;
     }

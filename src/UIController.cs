@@ -6,9 +6,13 @@ using UnityEngine.SceneManagement;
 
 public class UIController : MonoBehaviour
 {
-    DataService ds = new DataService("tempDatabase.db");
+    DataService ds;
     public GameObject operatorTrade;
     public Text dollarText;
+    void Start()
+    {
+        ds = new DataService("tempDatabase.db");
+    }
     public void purchase()
     {
         double money_required = double.Parse(operatorTrade.GetComponentInChildren<Text>().text);

@@ -21,6 +21,17 @@ public class InventoryTests : GameTest
     }
 
     [Fact]
+    public void CellsOutOfHierarchyOrderStillShowTheItemTheirNumberNames()
+    {
+        foreach (var i in new[] { 4, 3, 2, 1, 0 })
+            At("Item" + i).transform.SetParent(At("Canvas").transform);
+        Host.Run("click propertyBtn");
+        var stock = Stock();
+        for (int i = 0; i < stock.Count; i++)
+            Assert.Equal(Width(ImageOf(stock[i].Key)), SpriteOf("Item" + i).rect.width);
+    }
+
+    [Fact]
     public void ACategoryButtonShowsOnlyItsItems()
     {
         Host.Run("click GunBtn");
@@ -41,6 +52,18 @@ public class InventoryTests : GameTest
         output.GetStringBuilder().Clear();
         Host.Run("hover propertyBtn");
         Assert.DoesNotContain("[Box]", output.ToString());
+    }
+
+    [Fact]
+    public void AnEmptyCellHasNoTooltipAndOpensNoDialog()
+    {
+        Host.Run("click AccessoriyBtn");
+        output.GetStringBuilder().Clear();
+        Host.Run("hover Item1");
+        Host.Run("click Item1");
+        Assert.DoesNotContain("Exception", output.ToString());
+        Assert.DoesNotContain("[Box]", output.ToString());
+        Assert.False(At("Canvas/ItemDialog").activeSelf);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,6 +31,20 @@ public class OperatorsTests : GameTest
 
         Host.Run("click Operator3");
         Assert.Contains("Exception: Error for button operator", output.ToString());
+    }
+
+    [Fact]
+    public void AnOperatorPastTheFifthShowsNoWeapon()
+    {
+        Host.Run("click Operator1");
+        foreach (var name in new[] { "delta", "echo", "foxtrot" })
+            File.Copy(Sprites + "Operator/alpha.png", Sprites + "Operator/" + name + ".png");
+        Data.CreateOperatorDB();
+        var sixth = UnityEngine.Object.Instantiate(At("Operator4"), At("OperatorSelect").transform);
+        sixth.name = "Operator5";
+        sixth.GetComponent<OperatorController>().operatorOnclick();
+        Assert.Equal(Data.GetTable<Operator>().ToList()[5].ToString(), TextOf("Attribute/Text"));
+        Assert.Null(SpriteOf("Weapon"));
     }
 
     [Fact]

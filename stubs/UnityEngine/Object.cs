@@ -93,9 +93,19 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
+        /// <summary>While the component is constructed, Application.persistentDataPath refuses, as in Unity.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
-            var component = new T { gameObject = this };
+            T component;
+            Application.constructing = true;
+            try
+            {
+                component = new T { gameObject = this };
+            }
+            finally
+            {
+                Application.constructing = false;
+            }
             components.Add(component);
             return component;
         }

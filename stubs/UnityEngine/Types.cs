@@ -83,7 +83,10 @@ namespace UnityEngine
     public static class Application
     {
         public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "Assets");
-        public static string persistentDataPath => Directory.CreateDirectory("PersistentData").FullName;
+        internal static bool constructing;
+        public static string persistentDataPath => constructing
+            ? throw new InvalidOperationException("persistentDataPath may not be read in a MonoBehaviour constructor or field initializer; read it in Awake or Start")
+            : Directory.CreateDirectory("PersistentData").FullName;
         public static event Action quitting;
         public static void Quit() => quitting?.Invoke();
     }
