@@ -41,10 +41,13 @@ public class InventoryManager : MonoBehaviour
         {
             //显示提示信息，这个非按钮，之前没有添加皮肤，这里添加皮肤，显示物品详细
             GameObject currentUI = RayCast.getCurrentUI(ThisCanvas);
-            if (currentUI != null && currentUI.name.Contains("Item") && !currentUI.name.Equals("ItemDetail") && currentUI.GetComponent<Image>().sprite != null && GetDetaile(currentUI) != null)
+            if (currentUI != null && currentUI.name.Contains("Item") && !currentUI.name.Equals("ItemDetail") && currentUI.GetComponent<Image>().sprite != null)
             {
                 var detail_m = GetDetaile(currentUI);
-                GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 100), detail_m);
+                if (detail_m != null)
+                {
+                    GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 100), detail_m);
+                }
             }
         }
     }
@@ -60,9 +63,10 @@ public class InventoryManager : MonoBehaviour
         var detailPanel = GameObject.Find("Canvas").transform.Find("ItemDialog").gameObject;
 
         Debug.Log(detailPanel);
-        if (gameObject.GetComponent<Image>().sprite != null && GetDetaile(gameObject) != null)
+        var detail = GetDetaile(gameObject);
+        if (gameObject.GetComponent<Image>().sprite != null && detail != null)
         {
-            detailPanel.GetComponentsInChildren<Text>(true)[0].text = GetDetaile(gameObject);
+            detailPanel.GetComponentsInChildren<Text>(true)[0].text = detail;
             detailPanel.GetComponentsInChildren<Image>(true)[1].sprite = gameObject.GetComponent<Image>().sprite;
             detailPanel.SetActive(true);
         }
