@@ -38,12 +38,10 @@ public class DataService
             Debug.Log("Database written");
         }
 
-        var fullPath = dbPath;
-
-        _connection = new SQLiteConnection(fullPath,
+        _connection = new SQLiteConnection(dbPath,
             SQLiteOpenFlags.ReadWrite |
             SQLiteOpenFlags.Create);
-        Debug.Log("Final PATH: " + fullPath);
+        Debug.Log("Final PATH: " + dbPath);
     }
 
     public void CreateDB<T>(List<T> items)
@@ -77,7 +75,7 @@ public class DataService
 
     public void CreateOperatorDB()
     {
-        var propertyList = listFolderToEntity<Operator>("Assets/Resources/Sprites/Operator/");
+        var operatorList = listFolderToEntity<Operator>("Assets/Resources/Sprites/Operator/");
         Weapon weapon1 = new Weapon();
         Weapon weapon2 = new Weapon();
         Weapon weapon3 = new Weapon();
@@ -95,19 +93,19 @@ public class DataService
         weaponList.Add(weapon4);
         weaponList.Add(weapon5);
         // The first five operators get the five fixed weapons in order, as JSON. The break at 5
-        // keeps the index inside the array. With seven operators, the last two keep no weapon.
+        // keeps the index inside the list. With seven operators, the last two keep no weapon.
         var index = 0;
-        foreach (var o in propertyList)
+        foreach (var o in operatorList)
         {
-            o.equiptedWeapon = JsonMapper.ToJson(weaponList.ToArray()[index++]);
+            o.equiptedWeapon = JsonMapper.ToJson(weaponList[index++]);
             if (index == 5)
             {
                 break;
             }
         }
 
-        Debug.Log(propertyList);
-        CreateDB<Operator>(propertyList);
+        Debug.Log(operatorList);
+        CreateDB<Operator>(operatorList);
     }
 
     public void InitializeBag()
@@ -119,16 +117,16 @@ public class DataService
         accessoriy.imagePath = "Assets/Resources/Sprites/Accessoriy/R-C.jpg";
         // Keys are each item's JSON, which differ because every file has its own imagePath. Values
         // are stock counts.
-        Dictionary<string, int> dis = new Dictionary<string, int>();
+        Dictionary<string, int> stock = new Dictionary<string, int>();
         foreach (var o in weaponList)
         {
             // The upper bound is exclusive, so each stock count falls between 11 and 43.
-            dis.Add(JsonMapper.ToJson(o), random.Next(11, 44));
+            stock.Add(JsonMapper.ToJson(o), random.Next(11, 44));
         }
 
-        dis.Add(JsonMapper.ToJson(accessoriy), 12);
+        stock.Add(JsonMapper.ToJson(accessoriy), 12);
         // The whole dictionary is stored as one JSON string in a single row.
-        inventory.content = JsonMapper.ToJson(dis);
+        inventory.content = JsonMapper.ToJson(stock);
         Debug.Log(inventory.content);
         _connection.DropTable<Inventory>();
         _connection.CreateTable<Inventory>();
@@ -147,11 +145,11 @@ public class DataService
         DirectoryInfo folder = new DirectoryInfo(path);
         if (typeof(T) == typeof(Weapon))
         {
-            DirectoryInfo[] storage = folder.GetDirectories();
-            foreach (var entity in storage)
+            DirectoryInfo[] subfolders = folder.GetDirectories();
+            foreach (var subfolder in subfolders)
             {
-                var str = entity.Name;
-                foreach (FileInfo file in entity.GetFiles())
+                var type = subfolder.Name;
+                foreach (FileInfo file in subfolder.GetFiles())
                 {
                     // Any file whose name contains "meta" anywhere is skipped, not only Unity's
                     // .meta files.
@@ -159,12 +157,11 @@ public class DataService
                     {
                         // For example, a file a.png in subfolder rifle gives path + "rifle/a.png"
                         // with type "rifle".
-                        var imagePath = path + str + "/" + file.Name;
+                        var imagePath = path + type + "/" + file.Name;
                         var folderEntity = Activator.CreateInstance(EntityType);
                         // 获取相应属性并赋值
-                        folderEntity = (T)folderEntity;
                         EntityType.GetProperty("imagePath").SetValue(folderEntity, imagePath);
-                        EntityType.GetProperty("type").SetValue(folderEntity, str);
+                        EntityType.GetProperty("type").SetValue(folderEntity, type);
                         propertyList.Add((T)folderEntity);
                     }
                 }
