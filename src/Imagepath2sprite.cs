@@ -7,21 +7,19 @@ public class Imagepath2sprite : ScriptableObject
 {
     public static Sprite getSprite(string imagePath)
     {
-        return ChangeToSprite(ByteToTex2d(byteToImage(imagePath)));
+        return ChangeToSprite(ByteToTex2d(imageToByte(imagePath)));
     }
 
-    public static byte[] byteToImage(string path)
+    public static byte[] imageToByte(string path)
     {
         using (FileStream fsRead = new FileStream(path, FileMode.Open))
         {
-            int fsLen = (int)fsRead.Length;
-
-            byte[] heByte = new byte[fsLen];
-            fsRead.Read(heByte, 0, heByte.Length);
+            byte[] bytes = new byte[(int)fsRead.Length];
+            fsRead.Read(bytes, 0, bytes.Length);
 
             fsRead.Close();
 
-            return heByte;
+            return bytes;
         }
     }
 
@@ -33,8 +31,8 @@ public class Imagepath2sprite : ScriptableObject
     public static Texture2D ByteToTex2d(byte[] bytes)
     {
         int _width = 500;
-        int _higth = 500;
-        Texture2D tex2d = new Texture2D(_width, _higth);
+        int _height = 500;
+        Texture2D tex2d = new Texture2D(_width, _height);
         tex2d.LoadImage(bytes);               //载入图片  
 
         return tex2d;
@@ -48,6 +46,6 @@ public class Imagepath2sprite : ScriptableObject
     /// <returns></returns>  
     private static Sprite ChangeToSprite(Texture2D tex)
     {
-        return Sprite.Create(tex, new UnityEngine.Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
     }
 }
