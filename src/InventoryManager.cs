@@ -43,10 +43,10 @@ public class InventoryManager : MonoBehaviour
             GameObject currentUI = RayCast.getCurrentUI(ThisCanvas);
             if (currentUI != null && currentUI.name.Contains("Item") && !currentUI.name.Equals("ItemDetail") && currentUI.GetComponent<Image>().sprite != null)
             {
-                var detail_m = GetDetaile(currentUI);
-                if (detail_m != null)
+                var detail = GetDetail(currentUI);
+                if (detail != null)
                 {
-                    GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 100), detail_m);
+                    GUI.Box(new Rect(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 300, 100), detail);
                 }
             }
         }
@@ -63,7 +63,7 @@ public class InventoryManager : MonoBehaviour
         var detailPanel = GameObject.Find("Canvas").transform.Find("ItemDialog").gameObject;
 
         Debug.Log(detailPanel);
-        var detail = GetDetaile(gameObject);
+        var detail = GetDetail(gameObject);
         if (gameObject.GetComponent<Image>().sprite != null && detail != null)
         {
             detailPanel.GetComponentsInChildren<Text>(true)[0].text = detail;
@@ -73,13 +73,12 @@ public class InventoryManager : MonoBehaviour
     }
 
     //通过点击按钮的名字来获得对应的属性对象，空格子返回null
-    string GetDetaile(GameObject Item)
+    string GetDetail(GameObject Item)
     {
         int targetIndex = 0;
         Int32.TryParse(Regex.Replace(Item.name, "[^0-9]+", ""), out targetIndex);
         if (targetIndex >= target.Count) return null;
-        var display = target[targetIndex].ToString();
-        return display;
+        return target[targetIndex].ToString();
     }
     /// <summary>
     /// 选择行李箱的那种物品分类，会更新行李箱的UI
@@ -92,12 +91,12 @@ public class InventoryManager : MonoBehaviour
     public void loadInventory(string kindname)
     {
         target.Clear();
-        //首先清楚border里的所有物品，格子按名字里的序号排列，与GetDetaile一致
+        //首先清楚border里的所有物品，格子按名字里的序号排列，与GetDetail一致
         List<GameObject> border = new List<GameObject>(GameObject.FindGameObjectsWithTag("Item").OrderBy(cell => Int32.Parse(Regex.Replace(cell.name, "[^0-9]+", ""))));
-        foreach (GameObject target in border)
+        foreach (GameObject cell in border)
         {
-            target.GetComponent<Image>().sprite = Imagepath2sprite.getSprite("Assets/Resources/Sprites/UI/Cell.png");
-            foreach (Text tmpTxt in target.GetComponentsInChildren<Text>())
+            cell.GetComponent<Image>().sprite = Imagepath2sprite.getSprite("Assets/Resources/Sprites/UI/Cell.png");
+            foreach (Text tmpTxt in cell.GetComponentsInChildren<Text>())
             {
                 tmpTxt.text = "";
             }
