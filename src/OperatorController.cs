@@ -11,13 +11,13 @@ public class OperatorController : MonoBehaviour
     {
         ds = new DataService("tempDatabase.db");
         //初始化显示干员
-        var selecteOperatorPanel = GameObject.Find("OperatorSelect");
+        var selectOperatorPanel = GameObject.Find("OperatorSelect");
         if (gameObject.GetComponent<Canvas>() != null)
         {
             var list = ds.GetTable<Operator>();
 
             int j = 2;
-            var oprImgs = selecteOperatorPanel.GetComponentsInChildren<Image>();
+            var oprImgs = selectOperatorPanel.GetComponentsInChildren<Image>();
             foreach (Operator opr in list)
             {
 
@@ -37,16 +37,15 @@ public class OperatorController : MonoBehaviour
         //乐默安的gameObject
 
 
-        String gm_name = gameObject.name;
         Debug.Log(gameObject);
         var images = SelectedOperatorPanel.GetComponentsInChildren<Image>();
         var list = ds.GetTable<Operator>();
         Operator target = null;
         int index = 0;
-        int index1 = int.Parse(Regex.Replace(gm_name, "[^0-9]+", ""));
+        int selectedIndex = int.Parse(Regex.Replace(gameObject.name, "[^0-9]+", ""));
         foreach (Operator op in list)
         {
-            if (index == index1)
+            if (index == selectedIndex)
             {
                 target = op;
                 images[2].sprite = Imagepath2sprite.getSprite(target.imagePath);
