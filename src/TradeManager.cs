@@ -35,7 +35,7 @@ public class TradeManager : MonoBehaviour
         panel.GetComponentInChildren<Button>(true).onClick.RemoveAllListeners();
         panel.GetComponentInChildren<Button>(true).onClick.AddListener(() =>
         {
-            this.tradeVertify(gameObject, GameObject.Find("Money").GetComponent<Text>());
+            this.tradeVerify(gameObject, GameObject.Find("Money").GetComponent<Text>());
         });
 
         panel.SetActive(true);
@@ -43,7 +43,7 @@ public class TradeManager : MonoBehaviour
     /// <summary>
     /// 响应客户端的操作：检查物品数量足够之后，用持有的钱去转换物品
     /// </summary>
-    public void tradeVertify(GameObject item, Text moneytxt)
+    public void tradeVerify(GameObject item, Text moneytxt)
     {
         Debug.Log(gameObject);
         Text num = gameObject.GetComponentsInChildren<Text>()[0];
