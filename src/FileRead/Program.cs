@@ -10,23 +10,23 @@ namespace FileRead
 
         static void Main(string[] args)
         {
-            int leval = 0;
-            string path = System.Console.ReadLine();
+            int level = 0;
+            string path = Console.ReadLine();
             path = path.Replace('\\', '/');
-            listDirectory(path, leval);
+            listDirectory(path, level);
         }
 
         //取得当前path下的子文件和文件夹,并打印到控制台
-        private static void listDirectory(string path, int leval)
+        private static void listDirectory(string path, int level)
         {
             DirectoryInfo rootDir = new DirectoryInfo(path);
-            leval++;
+            level++;
 
             foreach (FileInfo file in rootDir.GetFiles())
             {
-                for (int i = 0; i < leval; i++)
+                for (int i = 0; i < level; i++)
                 {
-                    System.Console.WriteLine(file.Name);
+                    Console.WriteLine(file.Name);
                 }
 
             }
@@ -34,9 +34,9 @@ namespace FileRead
 
             foreach (DirectoryInfo dir in rootDir.GetDirectories())
             {
-                for (int i = 0; i < leval; i++)
+                for (int i = 0; i < level; i++)
                 {
-                    System.Console.WriteLine(dir.Name);
+                    Console.WriteLine(dir.Name);
                 }
             }
         }
