@@ -25,8 +25,8 @@ public class MongodbService : MonoBehaviour
 
     public void InsertData()
     {
-        var person=new BsonDocument{{"aa",11},{"bb",22},{"cc",new BsonDocument{{"x",33},{"y",44}}}};
-        DatabaseConn().InsertOne(person);
+        var document=new BsonDocument{{"aa",11},{"bb",22},{"cc",new BsonDocument{{"x",33},{"y",44}}}};
+        DatabaseConn().InsertOne(document);
     }
 
 }

@@ -15,7 +15,7 @@ public class RayCast : MonoBehaviour
     public static GameObject getCurrentUI(Canvas ThisCanvas)
     {
         //点击事件
-        PointerEventData eventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        PointerEventData eventData = new PointerEventData(EventSystem.current);
         //设置点击位置到鼠标位置
         eventData.position = Input.mousePosition;
         //鼠标点位置需要射线检测的结果
